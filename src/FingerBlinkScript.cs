@@ -1,0 +1,125 @@
+using UnityEngine;
+
+public class FingerBlinkScript : MonoBehaviour {
+
+    [HideInInspector] public UISprite canvas;
+    [HideInInspector] public Transform rectTransform;
+
+    bool isStart;
+	float t; // time count
+    bool isScaleUp;
+	float duration;
+	float minScale;
+	float maxScale;
+
+	bool _shouldUpdateScale = true;
+	
+	void Start () {
+
+        canvas = GetComponent<UISprite>();
+        rectTransform = transform;
+
+		canvas.alpha = 0f;
+		this.enabled = false;
+		t = 0;
+		isStart = false;
+		isScaleUp = false;
+        duration = 0.4f;
+		minScale = 0.8f;
+		maxScale = 1f;
+	}
+	
+	void Update () {
+
+		if (!_shouldUpdateScale)
+		{
+			return;
+		}
+		
+		if (TutorialManager.Instance.isPause == false)
+		{
+			// Advances by fixedDeltaTime every frame, not by real frame time.
+			t += Time.fixedDeltaTime;
+			if (t < duration)
+			{
+				float diff = maxScale - minScale;
+				float ratio = t / duration;
+
+				// Yields the sign of the x scale (+1 or -1) so a mirrored finger stays mirrored; a
+				// zero x scale divides by zero.
+				float xLocalScale = this.canvas.transform.localScale.x / Mathf.Abs(this.canvas.transform.localScale.x);
+				
+				if (isScaleUp)
+				{
+					float scale = minScale + (diff*ratio);
+					float xScale = scale * xLocalScale;
+					float yScale = scale;
+					// Scale changes are added in small steps each frame rather than set, so the
+					// size drifts with frame count.
+					rectTransform.AddLoacalScaleX(xScale * 0.01f);
+					rectTransform.AddLoacalScaleY(yScale * 0.01f);
+				}
+				else
+				{
+					float scale = maxScale - (diff * ratio);
+					float xScale = scale * xLocalScale;
+					float yScale = scale;
+					rectTransform.AddLoacalScaleX(xScale * -0.01f);
+					rectTransform.AddLoacalScaleY(yScale * -0.01f);
+				}
+			}
+			else
+			{
+				t = 0;
+				isScaleUp = !isScaleUp;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Like start, but shows the finger without the pulse.
+	/// </summary>
+	public void startWithoutScale()
+	{
+		if (!isStart)
+		{
+			_shouldUpdateScale = false;
+			
+			canvas.alpha = 1f;
+			this.enabled = true;
+			t = 0;
+			isStart = true;
+			isScaleUp = false;
+			// Resets to unit scale but keeps the horizontal flip.
+			rectTransform.SetLocalScale(rectTransform.localScale.x < 0f ? -1 : 1, 1f, 1f);
+		}
+	}
+
+    public void start()
+    {
+        if (!isStart)
+        {
+	        _shouldUpdateScale = true;
+	        
+	        canvas.alpha = 1f;
+            this.enabled = true;
+            t = 0;
+            isStart = true;
+            isScaleUp = false;
+            rectTransform.SetLocalScale(rectTransform.localScale.x < 0f ? -1 : 1, 1f, 1f);
+        }
+    }
+
+    public void stop()
+    {
+        if (isStart)
+        {
+            canvas.alpha = 0f;
+            this.enabled = false;
+            t = 0;
+            isStart = false;
+            isScaleUp = false;
+            rectTransform.SetLocalScale(rectTransform.localScale.x < 0f ? -1 : 1, 1f, 1f);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LoadSceneBack : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}

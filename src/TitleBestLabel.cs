@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// ベストの表示制御
+/// </summary>
+[ExecuteInEditMode]
+public class TitleBestLabel : BestLabel {
+
+
+}
