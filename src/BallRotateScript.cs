@@ -13,7 +13,7 @@ public class BallRotateScript : MonoBehaviour {
 		// round state.
 		if ((Time.timeScale == 0) || 
 			(!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame &&
-				(SingletonMonoBehaviour<GameManager>.Instance.playMode != GameManager.PlayMode.Assist)))
+				(SingletonMonoBehaviour<GameManager>.Instance.playMode != GameManager.PlayMode.PlayModeTitle)))
 			return;
 
 		// Degrees per frame, so spin rate depends on frame rate.

@@ -252,6 +252,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
         if (!_isPlayingGame) return;
         //ゲームしていない。
         _isPlayingGame = false;
+        UserData.PlayCount++;
 
         //ここで、今クリアしたかどうかの引数を渡している
         OnGameEnd(isClear);

@@ -38,7 +38,7 @@ public class PauseButtonAssisstant : ButtonAssistant
 	// 繰り返しポーズ解除
 	protected override void OnClickButton()
 	{
-		this.pauseStatus = !this.pauseStatus;
+		this.pauseStatus = !this._canvas.activeSelf;
 		this.ChangeState(this.pauseStatus);
 	}
 

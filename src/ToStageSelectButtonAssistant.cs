@@ -10,5 +10,6 @@ public class ToStageSelectButtonAssistant : ButtonAssistant
         // Time.timeScale survives scene loads, so a paused 0 would otherwise carry into the next
         // scene.
         Time.timeScale = 1f;
+        SingletonMonoBehaviour<SceneNavigator>.Instance.MoveScene("Ball");
     }
 }

@@ -1,0 +1,10 @@
+/// <summary>
+/// stringの拡張メソッド
+/// </summary>
+public static class StringExtension
+{
+    public static bool IsNullOrEmpty(this string self)
+    {
+        return string.IsNullOrEmpty(self);
+    }
+}
