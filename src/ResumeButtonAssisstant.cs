@@ -10,9 +10,9 @@ public class ResumeButtonAssisstant : ButtonAssistant
 	// 繰り返しポーズ解除
 	protected override void OnClickButton()
 	{
-		// The flag starts true, so the first click resumes play. It is kept apart from
-		// PauseButtonAssisstant's flag.
-		this.pauseStatus = !this.pauseStatus;
+		// The button sits in the pause panel, so while it can be clicked the panel shows and the
+		// click resumes play.
+		this.pauseStatus = !this._canvas.activeSelf;
 		this.ChangeState(this.pauseStatus);
 	}
 
