@@ -83,7 +83,7 @@ namespace UnityEngine
             foreach (var go in Objects.ToList()) DestroyNow(go);
             Objects.Clear(); Coroutines.Clear(); Invokes.Clear(); DestroyQueue.Clear(); PendingLoads.Clear();
             SceneNames.Clear(); _scenes.Clear(); _fingers.Clear(); _contacts.Clear();
-            _pendingDown.Clear(); _pendingUp.Clear(); Input._held.Clear(); Input._down.Clear(); Input._up.Clear();
+            _pendingDown.Clear(); _pendingUp.Clear(); Input._down.Clear(); Input._up.Clear();
             Input._touches = new Touch[0];
             Resources._assets.Clear();
             SceneManager.ClearSceneLoaded();
@@ -312,9 +312,9 @@ namespace UnityEngine
             foreach (var f in _fingers.Where(f => f.id == finger)) f.release = true;
         }
 
-        public static void Key(KeyCode key) { _pendingDown.Add(key); Input._held.Add(key); }
+        public static void Key(KeyCode key) { _pendingDown.Add(key); }
 
-        public static void KeyUp(KeyCode key) { _pendingUp.Add(key); Input._held.Remove(key); }
+        public static void KeyUp(KeyCode key) { _pendingUp.Add(key); }
 
         /// <summary>The first active object of that name.</summary>
         public static GameObject Find(string name)

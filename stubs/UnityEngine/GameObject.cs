@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GameObject: components, active state, hierarchy look-ups, SendMessage.
+// Stand-in for UnityEngine.GameObject: components, active state and hierarchy look-ups.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,15 +13,13 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
-        public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)), true)
+        public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)))
         {
             foreach (var t in components)
                 if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
 
-        internal GameObject(string name, bool rect, bool register)
+        internal GameObject(string name, bool rect)
         {
             this.name = name;
             Attach(rect ? new RectTransform() : new Transform());
@@ -85,11 +83,6 @@ namespace UnityEngine
             if (!go.activeInHierarchy) return;
             list.AddRange(go.GetComponents<T>());
             foreach (Transform child in go.transform) Collect(child.gameObject, list);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            foreach (var mb in GetComponents<MonoBehaviour>()) EngineHost.Call(mb, methodName);
         }
     }
 }

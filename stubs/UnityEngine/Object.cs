@@ -54,7 +54,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
-            var go = new GameObject(src.name, src.transform is RectTransform, false);
+            var go = new GameObject(src.name, src.transform is RectTransform);
             go.tag = src.tag;
             go._activeSelf = src._activeSelf;
             map[src] = go;

@@ -68,13 +68,12 @@ namespace UnityEngine
     public static class Input
     {
         internal static Touch[] _touches = new Touch[0];
-        internal static HashSet<KeyCode> _down = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>(), _held = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> _down = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>();
 
         public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
         public static int touchCount { get { return _touches.Length; } }
         public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return _up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return _held.Contains(key); }
     }
 
     public static class Resources
