@@ -2,7 +2,6 @@
 // coroutine yield instructions.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -34,8 +33,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine { owner = this };
-            co.stack.Push(routine);
+            var co = new Coroutine { owner = this, routine = routine };
             co.Step();
             if (!co.done) EngineHost.Coroutines.Add(co);
             return co;
@@ -56,7 +54,7 @@ namespace UnityEngine
     {
         internal enum Wait { NextFrame, Seconds, EndOfFrame }
         internal MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal Wait wait;
         internal float resumeAt;
         internal int yieldFrame;
@@ -64,23 +62,13 @@ namespace UnityEngine
 
         internal void Step()
         {
-            while (true)
+            if (!routine.MoveNext()) { done = true; return; }
+            yieldFrame = Time.frameCount;
+            switch (routine.Current)
             {
-                var top = stack.Peek();
-                if (!top.MoveNext())
-                {
-                    stack.Pop();
-                    if (stack.Count == 0) { done = true; return; }
-                    continue;
-                }
-                yieldFrame = Time.frameCount;
-                switch (top.Current)
-                {
-                    case IEnumerator nested: stack.Push(nested); continue;
-                    case WaitForSeconds w: wait = Wait.Seconds; resumeAt = Time.time + w.seconds; return;
-                    case WaitForEndOfFrame _: wait = Wait.EndOfFrame; return;
-                    default: wait = Wait.NextFrame; return;
-                }
+                case WaitForSeconds w: wait = Wait.Seconds; resumeAt = Time.time + w.seconds; break;
+                case WaitForEndOfFrame _: wait = Wait.EndOfFrame; break;
+                default: wait = Wait.NextFrame; break;
             }
         }
     }

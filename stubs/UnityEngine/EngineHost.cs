@@ -364,7 +364,7 @@ namespace UnityEngine
                 if (button != null) sb.Append("button " + go.name + (button.enabled && button.isEnabled ? "" : " (disabled)") + "\n");
             }
             foreach (var source in All<AudioSource>().Where(s => s.isPlaying))
-                sb.Append("audio: " + source.clip.name + (source.mute ? " (muted)" : "") + "\n");
+                sb.Append("audio: " + source.clip.name + "\n");
             sb.Append("time: " + (Time.timeScale == 0 ? "paused" : "running"));
             return sb.ToString();
         }

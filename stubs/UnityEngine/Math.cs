@@ -10,7 +10,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public override string ToString() { return $"({x:F1}, {y:F1})"; }
     }
 
     [Serializable]
@@ -87,7 +86,6 @@ namespace UnityEngine
         {
             return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
         }
-        public override string ToString() { return $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})"; }
     }
 
     public struct Rect
@@ -150,7 +148,7 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
-        public float[] times, values, inTangents, outTangents;
+        float[] times, values, inTangents, outTangents;
 
         public AnimationCurve() : this(new[] { 0f, 1f }, new[] { 0f, 1f }, new[] { 1f, 1f }) { }
 

@@ -47,7 +47,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
         public Material(string name) { this.name = name; colors["_Color"] = Color.white; }
         public Material(Material source) { name = source.name; colors = new Dictionary<string, Color>(source.colors); }
@@ -107,11 +107,11 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         Color _startColor = Color.white;
-        public bool isPlaying { get; private set; }
 
         public MainModule main { get { return new MainModule(this); } }
 
-        public void Play() { isPlaying = true; }
+        /// <summary>Nothing is drawn, so a burst shows nothing.</summary>
+        public void Play() { }
 
         /// <summary>Like Unity's, a handle whose settings write through to its particle system.</summary>
         public struct MainModule
