@@ -1,5 +1,6 @@
 // Stand-in for the leaderboard service: a local board that keeps this player's best score per
-// board (0 for the game, a stage number for a stage) and prints it when shown.
+// board (0 for the game, a stage number for a stage) and prints it, or that it is empty, when
+// shown.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,6 +31,7 @@ public class RankingManager : SingletonMonoBehaviour<RankingManager>
 
     public void ShowLeaderBoard()
     {
+        if (_bestScores.Count == 0) Debug.Log("[Ranking] the board is empty: no score reported yet");
         foreach (var board in _bestScores)
         {
             Debug.Log("[Ranking] board " + board.Key + ": 1. " + board.Value);

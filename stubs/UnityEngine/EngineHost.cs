@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -363,6 +364,11 @@ namespace UnityEngine
                 var button = go.GetComponent<UIButton>();
                 if (button != null) sb.Append("button " + go.name + (button.enabled && button.isEnabled ? "" : " (disabled)") + "\n");
             }
+            // The field as the screen draws it: rendered pieces that are not part of another, nearest first.
+            foreach (var go in Objects.Where(o => o.activeInHierarchy && o.GetComponent<Renderer>() != null
+                && (o.transform.parent == null || o.transform.parent.GetComponent<Renderer>() == null))
+                .OrderBy(o => Math.Abs(o.transform.position.z)))
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "field {0}: x {1:0.0}, z {2:0.0}\n", go.name, go.transform.position.x, go.transform.position.z));
             foreach (var source in All<AudioSource>().Where(s => s.isPlaying))
                 sb.Append("audio: " + source.clip.name + "\n");
             sb.Append("time: " + (Time.timeScale == 0 ? "paused" : "running"));
