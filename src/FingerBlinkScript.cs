@@ -38,8 +38,8 @@ public class FingerBlinkScript : MonoBehaviour {
 		
 		if (TutorialManager.Instance.isPause == false)
 		{
-			// Advances by fixedDeltaTime every frame, not by real frame time.
-			t += Time.fixedDeltaTime;
+			// Advances by real frame time, so the pulse runs while time is frozen.
+			t += Time.unscaledDeltaTime;
 			if (t < duration)
 			{
 				float diff = maxScale - minScale;
@@ -54,18 +54,14 @@ public class FingerBlinkScript : MonoBehaviour {
 					float scale = minScale + (diff*ratio);
 					float xScale = scale * xLocalScale;
 					float yScale = scale;
-					// Scale changes are added in small steps each frame rather than set, so the
-					// size drifts with frame count.
-					rectTransform.AddLoacalScaleX(xScale * 0.01f);
-					rectTransform.AddLoacalScaleY(yScale * 0.01f);
+					rectTransform.SetLocalScale(xScale, yScale, 1f);
 				}
 				else
 				{
 					float scale = maxScale - (diff * ratio);
 					float xScale = scale * xLocalScale;
 					float yScale = scale;
-					rectTransform.AddLoacalScaleX(xScale * -0.01f);
-					rectTransform.AddLoacalScaleY(yScale * -0.01f);
+					rectTransform.SetLocalScale(xScale, yScale, 1f);
 				}
 			}
 			else

@@ -173,9 +173,14 @@ public class GamePlayScript : MonoBehaviour {
 		}
 		else
 		{
-			// At or past the top tier the target is stored but no ramp starts here.
+			// At or past the top tier the speed ramps to the top tier speed, as below it.
 			nextScrollSpeed = speedBalance[speedBalance.Count - 1].speed;
 			nextScrollSpeedDuration = speedBalance[speedBalance.Count - 1].duration;
+			if (scrollSpeed < nextScrollSpeed)
+			{
+				isSpeedUp = true;
+				StartCoroutine (InscreasingSpeed ());
+			}
 		}
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -31,9 +32,9 @@ public static class ProbabilityCalclator {
         // 125 12.5% of the time. A percent of 0 is never true, and 100 is always true.
         int keta = 0;
 
-        if (percent.ToString().IndexOf(".") > 0)
+        if (percent.ToString(CultureInfo.InvariantCulture).IndexOf(".") > 0)
         {
-            keta = percent.ToString().Split(".")[1].Length;
+            keta = percent.ToString(CultureInfo.InvariantCulture).Split(".")[1].Length;
         }
 
         // 10の累乗数
@@ -99,8 +100,9 @@ public static class ProbabilityCalclator {
         // With an empty dictionary, the fallback index below throws.
         Debug.LogError("抽選ができませんでした");
 
-        // 先頭のキーを返却する
-        return new List<T>(targetDict.Keys)[0];
+        // 重みのある最後のキーを返却する（どのキーにも重みがなければ先頭のキー）
+        List<T> keys = new List<T>(targetDict.Keys);
+        return keys[Math.Max(0, keys.FindLastIndex(key => targetDict[key] > 0))];
     }
 
 }

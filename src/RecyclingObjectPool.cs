@@ -63,10 +63,12 @@ public class RecyclingObjectPool : MonoBehaviour
         if (objectName.IsNullOrEmpty())
         {
             Debug.LogError("名前がありません！");
+            return null;
         }
         else if (!_pool.ContainsKey(objectName))
         {
             Debug.LogError(objectName + "はありません！");
+            return null;
         }
 
         // Reuses the first waiting instance when there is one; otherwise clones the template.

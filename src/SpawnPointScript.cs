@@ -148,10 +148,9 @@ public class SpawnPointScript : MonoBehaviour {
 		// The same row twice in a row is allowed once; a third repeat is rerolled.
 		if (arr [0] == lastLeft && arr [1] == lastRight) {
 			if (SamelineCount < 1) { ++SamelineCount; } else {
-				SamelineCount = 0;
 				return randomCubeLine ();
 			}
-		}
+		} else { SamelineCount = 0; }
 
 
 		return arr;

@@ -17,7 +17,6 @@ public class TitleGameStartButtonAssistant : ButtonAssistant {
         {
             // チュートリアルシーンへ移動
             SingletonMonoBehaviour<SceneNavigator>.Instance.MoveScene("Tutorial");
-            SceneManager.LoadScene(3);
             
             PlayerPrefs.SetInt("isFirstRun", 1);          
         }

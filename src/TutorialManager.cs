@@ -88,6 +88,13 @@ public class TutorialManager : MonoBehaviour
 		_pRight = playerRight.GetComponent<PlayerScript>();
 	}
 
+	void OnDestroy()
+	{
+		TutorialPointScript.OnTriggerTutorialPoint -= OnTutorialEventTriggerPoint;
+		TutorialPointScript.OnTriggerTutorialPassPoint -= OnTutorialEventTriggerPassPoint;
+		PlayerScript.OnPlayerDie -= OnPlayerDie;
+	}
+
 	void Update()
 	{
 		if (isPause) { return; }
@@ -98,8 +105,8 @@ public class TutorialManager : MonoBehaviour
 		}
 		else
 		{
-			// fixedDeltaTime is used, so the countdown keeps running while timeScale is 0.
-			_timeDelay -= Time.fixedDeltaTime;
+			// Real frame time is used, so the countdown keeps running while timeScale is 0.
+			_timeDelay -= Time.unscaledDeltaTime;
 
 			if (_timeDelay <= 0.0f)
 			{
@@ -333,7 +340,7 @@ public class TutorialManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Animates a ball between A and B over 0.15s using fixedDeltaTime, so it moves while time is
+	/// Animates a ball between A and B over 0.15s in real frame time, so it moves while time is
 	/// frozen. A second call for the same side while one runs is dropped.
 	/// </summary>
 	IEnumerator MovePlayer(PlayerScript script, int dir, bool isState)
@@ -376,11 +383,11 @@ public class TutorialManager : MonoBehaviour
 		{
 			if (dir > 0)
 			{
-				t += Time.fixedDeltaTime;
+				t += Time.unscaledDeltaTime;
 			}
 			else
 			{
-				t -= Time.fixedDeltaTime;
+				t -= Time.unscaledDeltaTime;
 			}
 
 			// Same lerp as PlayerScript.CalculateMoveBetweenAB with its own duration.
@@ -445,7 +452,7 @@ public class TutorialManager : MonoBehaviour
 
 		while (countDelayTime <= maxTime)
 		{
-			countDelayTime += 1f / 60f;
+			countDelayTime += Time.unscaledDeltaTime;
 			yield return null;
 		}
 

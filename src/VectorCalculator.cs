@@ -26,7 +26,7 @@ public static class VectorCalculator {
 	{
 		var dir    = goal - start;
 		var length = dir.magnitude;
-		var vec = dir / length;
+		var vec = length > 0f ? dir / length : Vector3.zero;
 		return vec;
 	}
 

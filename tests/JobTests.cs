@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>One test a job, from the start, as the player drives the game.</summary>
@@ -38,9 +39,12 @@ public class JobTests : GameTest
     public void StartGoesToTheTutorialOnceThenToTheGameAndHelpToTheTutorial()
     {
         Boot();
+        int tutorialLoads = 0;
+        SceneManager.sceneLoaded += (scene, mode) => tutorialLoads += scene.name == "Tutorial" ? 1 : 0;
         Click("TitleHelp");
         Click("ButtonStart");
         Assert.Equal("Tutorial", Scene);
+        Assert.Equal(1, tutorialLoads);
         Assert.Equal(1, PlayerPrefs.GetInt("isFirstRun"));
         Click("ButtonPause");
         Click("ButtonBackTitle");
@@ -77,6 +81,9 @@ public class JobTests : GameTest
         Assert.Equal(score, PlayerPrefs.GetInt("TOTAL_SCORE"));
         Assert.True(GamePlayScript.Instance.scrollSpeed > 10f);
         Assert.False(Find("PlayerLeft").GetComponent<PlayerScript>().isDead);
+        Play(30);
+        Assert.True(Manager._score >= 30, "score " + Manager._score);
+        Assert.Equal(16f, GamePlayScript.Instance.scrollSpeed);
     }
 
     [Fact]
@@ -180,6 +187,11 @@ public class JobTests : GameTest
         EngineHost.ApplicationPause(true);
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Find("PausePanel"));
+        Click("ButtonResume");
+        EngineHost.ApplicationPause(false);
+        Assert.Equal(0f, Time.timeScale);
+        Click("ButtonPause");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

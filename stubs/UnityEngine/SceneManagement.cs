@@ -26,11 +26,5 @@ namespace UnityEngine.SceneManagement
         {
             EngineHost.PendingLoads.Add((sceneName, mode));
         }
-
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            var names = EngineHost.SceneNames;
-            LoadScene(sceneBuildIndex >= 0 && sceneBuildIndex < names.Count ? names[sceneBuildIndex] : "#" + sceneBuildIndex, mode);
-        }
     }
 }
