@@ -155,8 +155,8 @@ public class DynamicBack : MonoBehaviour {
 		// Depth follows position progress, so sprites further along draw above earlier ones.
 		_sprite.depth = (int)(_tweenPosition.tweenFactor * 1000);
 
-		// Tweens only follow play state once a non-default play mode is set.
-		if (SingletonMonoBehaviour<GameManager>.Instance.playMode != default(GameManager.PlayMode)) {
+		// Tweens only follow play state outside the title screen.
+		if (SingletonMonoBehaviour<GameManager>.Instance.playMode != GameManager.PlayMode.PlayModeTitle) {
 			if (SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame == true) {
 				StartTween ();
 			} else {

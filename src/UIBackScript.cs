@@ -44,7 +44,7 @@ public class UIBackScript : MonoBehaviour
             return;
         }
         // Outside the title screen, scenery only advances while a game runs and is not over.
-        if ((int)GameManager.Instance.playMode != 0) //非主页时
+        if (GameManager.Instance.playMode != GameManager.PlayMode.PlayModeTitle) //非主页时
         {
             if (GameManager.Instance.IsPlayingGame && !GamePlayScript.Instance.isOver) //非GameOver
             {
@@ -105,7 +105,7 @@ public class UIBackScript : MonoBehaviour
             dynamicBack.Init(factor, previousSideLeft, side, true);
             previousSideLeft = true;
             // Only pieces made outside the title screen are kept in listDynamicBacks.
-            if ((int)GameManager.Instance.playMode != 0)//非主页时
+            if (GameManager.Instance.playMode != GameManager.PlayMode.PlayModeTitle)//非主页时
             {
                 listDynamicBacks.Add(dynamicBack);
             }
