@@ -60,12 +60,12 @@ public class PlayerScript : MonoBehaviour {
 			if(ballSelected == 6)
 			{
 				_rendererFirst.material = _material[3];
-				settings.startColor = new Color(_material[3].color.r, _material[3].color.g, _material[3].color.b, _material[3].color.a);
+				settings.startColor = _material[3].color;
 			}
 			else
 			{
 				_rendererFirst.material = _material[ballSelected - 1];
-				settings.startColor = new Color(_material[ballSelected - 1].color.r, _material[ballSelected - 1].color.g, _material[ballSelected - 1].color.b, _material[ballSelected - 1].color.a);
+				settings.startColor = _material[ballSelected - 1].color;
 			}
 		}
 		else
@@ -356,7 +356,7 @@ public class PlayerScript : MonoBehaviour {
 	{
 		isDead = true;
 
-		extraShader.gameObject.SetActive(false);
+		extraShader.SetActive(false);
 
 		// Children 0, 1 and 2 are expected in that order: the burst particle, then two visuals to
 		// hide.

@@ -40,7 +40,7 @@ public class RecyclingObjectPool : MonoBehaviour
         foreach (var originalObject in originalObjects)
         {
             //如果是从Resources/Prefab/RecyclingObject以下的预制体，实例要存放对象池下
-            GameObject instance = Instantiate(originalObject) as GameObject;
+            GameObject instance = Instantiate(originalObject);
             instance.transform.parent = transform;
             // The name is reset because Instantiate appends "(Clone)", and the name is the key
             // Release uses to find the list.
@@ -79,7 +79,7 @@ public class RecyclingObjectPool : MonoBehaviour
         }
         else
         {
-            instance = Instantiate(_originalDict[objectName]) as GameObject;
+            instance = Instantiate(_originalDict[objectName]);
             // A clone must also carry the bare prefab name so Release can file it under the right
             // key.
             instance.name = objectName;

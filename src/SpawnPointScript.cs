@@ -169,7 +169,7 @@ public class SpawnPointScript : MonoBehaviour {
 		}
 		else
 		{
-			var cubeObj = Instantiate(cubePrefab, transform.position, transform.rotation) as GameObject;
+			var cubeObj = Instantiate(cubePrefab, transform.position, transform.rotation);
 			cubeObj.transform.SetParent(transform.parent);
 
 			cube = cubeObj.GetComponent<CubeScript>();
