@@ -105,7 +105,6 @@ public class DynamicBack : MonoBehaviour {
 		}
 
 		// offset
-		from.x = from.x;
 		from.y = from.y + yOffset;
 		Vector3 diff = tweenPosition.to - tweenPosition.from;
 		
@@ -167,9 +166,7 @@ public class DynamicBack : MonoBehaviour {
 	
 	public void UpdateUISprite(int spriteTypeNo)
 	{
-		string spriteName = "";
-		spriteName = $"main_back_{spriteTypeNo}_fore";
-		_sprite.spriteName = spriteName;
+		_sprite.spriteName = $"main_back_{spriteTypeNo}_fore";
 		_sprite.MakePixelPerfect();
 	}
 

@@ -61,13 +61,13 @@ public class SpawnPointScript : MonoBehaviour {
 
 	public void TitleSpawnLineOfCube()
 	{
-		int temp = UnityEngine.Random.Range (1, 3);
+		int cubeCount = UnityEngine.Random.Range (1, 3);
 
-		if (temp == 1)
+		if (cubeCount == 1)
 		{
 			int x = 1;
 			// Only the outer lane, on a random side.
-			int i = (temp) * UnityEngine.Random.Range (0, 2) == 0 ? -1 : 1;
+			int i = UnityEngine.Random.Range (0, 2) == 0 ? -1 : 1;
 
 			CubeScript cube = GetInActiveCubeScript();
 			var height = cube.GetComponent<Renderer>().bounds.size.y;

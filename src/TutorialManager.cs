@@ -190,7 +190,6 @@ public class TutorialManager : MonoBehaviour
 
 	public void UpdateTutorialInput()
 	{
-		var touches = Input.touches;
 		float timer = 2.5f;
 		// Most states call delayTimeAfter with true, which advances state at once; the Scroll
 		// states wait for a trigger point or a death to advance.
