@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FingerBlinkScript : MonoBehaviour {
 
-    [HideInInspector] public UISprite canvas;
+    [HideInInspector] public UISprite sprite;
     [HideInInspector] public Transform rectTransform;
 
     bool isStart;
@@ -16,10 +16,10 @@ public class FingerBlinkScript : MonoBehaviour {
 	
 	void Start () {
 
-        canvas = GetComponent<UISprite>();
+        sprite = GetComponent<UISprite>();
         rectTransform = transform;
 
-		canvas.alpha = 0f;
+		sprite.alpha = 0f;
 		this.enabled = false;
 		t = 0;
 		isStart = false;
@@ -47,7 +47,7 @@ public class FingerBlinkScript : MonoBehaviour {
 
 				// Yields the sign of the x scale (+1 or -1) so a mirrored finger stays mirrored; a
 				// zero x scale divides by zero.
-				float xLocalScale = this.canvas.transform.localScale.x / Mathf.Abs(this.canvas.transform.localScale.x);
+				float xLocalScale = this.sprite.transform.localScale.x / Mathf.Abs(this.sprite.transform.localScale.x);
 				
 				if (isScaleUp)
 				{
@@ -81,7 +81,7 @@ public class FingerBlinkScript : MonoBehaviour {
 		{
 			_shouldUpdateScale = false;
 			
-			canvas.alpha = 1f;
+			sprite.alpha = 1f;
 			this.enabled = true;
 			t = 0;
 			isStart = true;
@@ -97,7 +97,7 @@ public class FingerBlinkScript : MonoBehaviour {
         {
 	        _shouldUpdateScale = true;
 	        
-	        canvas.alpha = 1f;
+	        sprite.alpha = 1f;
             this.enabled = true;
             t = 0;
             isStart = true;
@@ -110,7 +110,7 @@ public class FingerBlinkScript : MonoBehaviour {
     {
         if (isStart)
         {
-            canvas.alpha = 0f;
+            sprite.alpha = 0f;
             this.enabled = false;
             t = 0;
             isStart = false;

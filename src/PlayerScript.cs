@@ -82,28 +82,28 @@ public class PlayerScript : MonoBehaviour {
 						_rendererSecond.materials = new Material[2]; // 2 materials instructions
 						// Reading materials returns a copy, so the slots are filled on that copy
 						// and assigned back.
-						var mattsStackz = _rendererSecond.materials;
-						mattsStackz[0] = _materialComplex[0]; // 1st
-						mattsStackz[1] = _materialComplex[1]; // 2nd
-						_rendererSecond.materials = mattsStackz; // Apply
+						var materialsBall4 = _rendererSecond.materials;
+						materialsBall4[0] = _materialComplex[0]; // 1st
+						materialsBall4[1] = _materialComplex[1]; // 2nd
+						_rendererSecond.materials = materialsBall4; // Apply
 						settings.startColor = new Color(0,0.36862746f,0.827451f, 1);
 						break;
 					case 5:
 						_rendererSecond.GetComponent<MeshFilter>().mesh = _mesh[1];
 						_rendererSecond.materials = new Material[2]; // 2 materials instructions
-						var mattsStackx = _rendererSecond.materials;
-						mattsStackx[0] = _materialComplex[2]; // 1st
-						mattsStackx[1] = _materialComplex[3]; // 2nd
-						_rendererSecond.materials = mattsStackx; // Apply
+						var materialsBall5 = _rendererSecond.materials;
+						materialsBall5[0] = _materialComplex[2]; // 1st
+						materialsBall5[1] = _materialComplex[3]; // 2nd
+						_rendererSecond.materials = materialsBall5; // Apply
 						settings.startColor = new Color(0.92941177F, 0.16470589F, 0.16470589F, 1);
 						break;
 					case 7:
 						_rendererSecond.GetComponent<MeshFilter>().mesh = _mesh[2];
 						_rendererSecond.materials = new Material[2]; // 2 materials instructions
-						var mattsStackc = _rendererSecond.materials;
-						mattsStackc[0] = _materialComplex[4]; // 1st
-						mattsStackc[1] = _materialComplex[5]; // 2nd
-						_rendererSecond.materials = mattsStackc; // Apply
+						var materialsBall7 = _rendererSecond.materials;
+						materialsBall7[0] = _materialComplex[4]; // 1st
+						materialsBall7[1] = _materialComplex[5]; // 2nd
+						_rendererSecond.materials = materialsBall7; // Apply
 						// The mesh is rolled the opposite way on each side so the two balls mirror
 						// each other.
 						if(type == PlayerType.PlayerTypeLeft) {_rendererSecond.gameObject.transform.eulerAngles = new Vector3(0,0,-90f);}
@@ -113,10 +113,10 @@ public class PlayerScript : MonoBehaviour {
 						break;
 					case 8:
 						_rendererSecond.materials = new Material[2]; // 2 materials instructions
-						var mattsStack = _rendererSecond.materials;
-						mattsStack[0] = _materialComplex[6]; // 1st
-						mattsStack[1] = _materialComplex[7]; // 2nd
-						_rendererSecond.materials = mattsStack; // Apply
+						var materialsBall8 = _rendererSecond.materials;
+						materialsBall8[0] = _materialComplex[6]; // 1st
+						materialsBall8[1] = _materialComplex[7]; // 2nd
+						_rendererSecond.materials = materialsBall8; // Apply
 						_rendererSecond.GetComponent<MeshFilter>().mesh = _mesh[3];
 						settings.startColor = new Color(0.4509804F, 1, 0.8627451F, 1);
 						break;

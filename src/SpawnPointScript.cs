@@ -108,13 +108,13 @@ public class SpawnPointScript : MonoBehaviour {
 		if (TutorialManager.Instance.tutorialMaxRowsCube < TutorialManager.Instance.tutorialSpawnPoints.Count && 
 			TutorialManager.Instance.demoPlay)
 		{
-			TutorialSpawnPoints x = TutorialManager.Instance.tutorialSpawnPoints [tutCube];
+			TutorialSpawnPoints row = TutorialManager.Instance.tutorialSpawnPoints [tutCube];
 
-			var arr = new int[] { x.LeftPoint, x.RightPoint };
+			var arr = new int[] { row.LeftPoint, row.RightPoint };
 
 			int counter = 0;
 			for (int i = -1; i < 2; i += 2) {
-				var t = arr [counter];
+				var x = arr [counter];
 
 				counter++;
 
@@ -123,7 +123,7 @@ public class SpawnPointScript : MonoBehaviour {
 
 				var parent = transform.parent;
 				var translate = parent.right.normalized;
-				translate = translate * (t + 0.5f) * i;
+				translate = translate * (x + 0.5f) * i;
 				translate.y = height * 0.5f;
 				var localPos = parent.InverseTransformPoint (transform.position + translate);
 				cube.InitCubeWithLocalPosition (localPos);

@@ -138,11 +138,11 @@ public class TutorialManager : MonoBehaviour
 
 	public void showFinger(bool isFingerLeft, bool value) {
 		if (isFingerLeft) {
-			var x = fingerLeft.GetComponent<FingerBlinkScript>();
-			if (value) { x.start(); } else { x.stop(); }
+			var finger = fingerLeft.GetComponent<FingerBlinkScript>();
+			if (value) { finger.start(); } else { finger.stop(); }
 		} else {
-			var x = fingerRight.GetComponent<FingerBlinkScript>();
-			if (value) { x.start(); } else { x.stop(); }
+			var finger = fingerRight.GetComponent<FingerBlinkScript>();
+			if (value) { finger.start(); } else { finger.stop(); }
 		}
 	}
 
