@@ -13,7 +13,7 @@ public class StageSelectButtonAssistant : ButtonAssistant
     /// ロック解除されてる時のスプライト名<br/>
     /// プレースホルダー{0}を埋めてスプライト名を定義する
     /// </summary>
-    private string name = "skin_stage0{0}";
+    private string nameUnlock = "skin_stage0{0}";
     /// <summary>
     /// ロック解除されてない時のスプライト名<br/>
     /// プレースホルダー{0}を埋めてスプライト名を定義する
@@ -51,7 +51,7 @@ public class StageSelectButtonAssistant : ButtonAssistant
         // アイコン消費せず解除
         else if(state == 1)
         {
-            _sprite.spriteName = $"{string.Format(name , idx)}";
+            _sprite.spriteName = $"{string.Format(nameUnlock , idx)}";
             EnableButton();
             _icon.SetActive(true);
             _check.SetActive(false);
@@ -60,7 +60,7 @@ public class StageSelectButtonAssistant : ButtonAssistant
         else if(state == 2)
         {
             EnableButton();
-            _sprite.spriteName = $"{string.Format(name , idx)}";
+            _sprite.spriteName = $"{string.Format(nameUnlock , idx)}";
             UpdateButton(_sprite.spriteName);
             _icon.SetActive(false);
             _check.SetActive(false);
